@@ -6,6 +6,7 @@ public class RenderObject_LoadedMesh : RenderObject
 {
 	protected float lastScale;
 	public string meshName;
+	private Material loadedMaterial;	// The material LoadMaterial made for this object, if any
 	
 	// Construction
 	public RenderObject_LoadedMesh(string meshName)
@@ -49,6 +50,19 @@ public class RenderObject_LoadedMesh : RenderObject
 		mr.receiveShadows = false;
 	}
 	
+	// Stop rendering this object
+	public override void StopRendering()
+	{
+		base.StopRendering();
+		
+		// Destroying the object does not free the material made for it
+		if(loadedMaterial != null)
+		{
+			Object.Destroy(loadedMaterial);
+			loadedMaterial = null;
+		}
+	}
+	
 	// Update
 	public override void Update()
 	{
@@ -73,6 +87,7 @@ public class RenderObject_LoadedMesh : RenderObject
 		    if(tex != null)
 		    {
 		        Material mat = new Material(shader);
+		        loadedMaterial = mat;
 		        
 		        mat.mainTexture = tex;
 		        
