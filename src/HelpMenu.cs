@@ -31,9 +31,7 @@ public class HelpMenu
 	    game.The.ui.Add(helpRoot);
 	    
 	    nextButton = game.The.ui.FindControl<UIControl_Button>("nextButton");
-	    upgradeButton = null;
 	    upgradeButton = game.The.ui.FindControl<UIControl_Button>("upgradeButton");
-	    moreButton = null;
 	    moreButton = game.The.ui.FindControl<UIControl_Button>("moreButton");
 		
 		// Short lockout so the press that opened this stage is not read as a press on the new
