@@ -38,11 +38,7 @@ public class RenderObject_Arrow : RenderObject_LoadedMesh
 	public override Material LoadMaterial(string texName)
 	{
 		// The name passed in is ignored; arrows always use the dentine material.
-		string matName;
-		
-		matName = "Materials/Mat_Dentine";
-		
-		return Resources.Load(matName) as Material;
+		return Resources.Load("Materials/Mat_Dentine") as Material;
 	}
 	
 	// Start rendering this object

@@ -226,9 +226,7 @@ public class RenderObject_Tooth : RenderObject_LoadedMesh
 	// Get the texture name for this object (override)
 	protected override string TextureName()
 	{
-		string tex = "Textures/" + partName + "_Diffuse";
-		
-		return tex;
+		return "Textures/" + partName + "_Diffuse";
 	}
 	
 	// Update
