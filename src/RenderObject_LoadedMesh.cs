@@ -69,7 +69,7 @@ public class RenderObject_LoadedMesh : RenderObject
 		base.Update();
 	}
 
-	// Loada standard rendering shader
+	// Load a standard rendering shader
 	protected virtual Shader LoadShader()
 	{
 		return Resources.Load("Shaders/Tex") as Shader;

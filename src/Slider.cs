@@ -91,7 +91,7 @@ public class Slider
 	    return pos;
 	}
 	
-	// Called when the slideder percentage is changed
+	// Called when the slider percentage is changed
 	public virtual void PercChanged(float perc)
 	{
 	}
